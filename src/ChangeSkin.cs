@@ -84,7 +84,7 @@ public class ChangeSkin : MonoBehaviour
     void LateUpdate()
     {
         // return if pointer is over an UI element
-        if (splineMove.IsPointerOverGameObject(Input.mousePosition))
+        if (MyUtil.IsPointerOverGameObject(Input.mousePosition))
         { return; }
         // TurnIdle clears isClick, so the idle sway below already runs on the release frame.
         if (Input.GetMouseButtonUp(0)) TurnIdle();
