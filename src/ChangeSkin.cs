@@ -42,6 +42,7 @@ public class ChangeSkin : MonoBehaviour
     GameObject star;
     GameObject reviveHalo;
     Transform penTouch;
+    splineMove move;
 
     private void Awake()
     {
@@ -79,6 +80,11 @@ public class ChangeSkin : MonoBehaviour
     {
         // Integer Random.Range excludes the maximum, so this gives -15 to 14.
         tempTarget = UnityEngine.Random.Range(-15, 15);
+        // The level's mover starts paused, as Revive leaves it; holding the screen resumes it.
+        isStop = false;
+        move = FindObjectOfType<splineMove>();
+        move.StartMove();
+        move.Pause(0f);
     }
 
     void LateUpdate()
@@ -87,7 +93,11 @@ public class ChangeSkin : MonoBehaviour
         if (MyUtil.IsPointerOverGameObject(Input.mousePosition))
         { return; }
         // TurnIdle clears isClick, so the idle sway below already runs on the release frame.
-        if (Input.GetMouseButtonUp(0)) TurnIdle();
+        if (Input.GetMouseButtonUp(0))
+        {
+            TurnIdle();
+            if (!finishTrigger.gameOver) move.Pause(0f);
+        }
         //如果点在人物上并且没有到重点
         if (Input.GetMouseButton(0) && !finishTrigger.gameOver)
         {
@@ -95,6 +105,7 @@ public class ChangeSkin : MonoBehaviour
             // idle range to the wider pressed range.
             if (!isClick) RandomValue();
             isClick = true;
+            if (!isStop) move.Resume();
             // The lerp closes a share of the gap to -60 on x each frame rather than a fixed angle.
             pen.transform.localRotation = Quaternion.Lerp(pen.transform.localRotation, Quaternion.Euler(new Vector3(-60, 0, 0)), toBackSpeed * Time.deltaTime);
 
