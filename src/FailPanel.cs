@@ -63,6 +63,9 @@ public class FailPanel : MonoBehaviour
     {
         if (!AndroidUtil._isAudit)
         {
+            scr_Audio.Bg.Pause();
+            scr_Audio.AudShot.enabled = false;
+            UISetting.escapeType = EscapeType.AD;
             AndroidUtil.callPay(AndroidUtil.ACTION_AD_WATCH, new WatchingVedio(() =>
                 {
 
@@ -89,9 +92,6 @@ public class FailPanel : MonoBehaviour
                     }
                     UISetting.escapeType = EscapeType.Gaming;
                 }));
-            scr_Audio.Bg.Pause();
-            scr_Audio.AudShot.enabled = false;
-            UISetting.escapeType = EscapeType.AD;
         }
     }
 

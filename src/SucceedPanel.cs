@@ -22,6 +22,9 @@ public class SucceedPanel : MonoBehaviour
     {
         if (!AndroidUtil._isAudit)
         {
+            scr_Audio.Bg.Pause();
+            scr_Audio.AudShot.enabled = false;
+            UISetting.escapeType = EscapeType.AD;
             AndroidUtil.callPay(AndroidUtil.ACTION_AD_WATCH, new WatchingVedio(() =>
             {
                 if (StartScene.bl_SetBgm)
@@ -51,9 +54,6 @@ public class SucceedPanel : MonoBehaviour
                 UISetting.escapeType = EscapeType.SucceedPanel;
                
             }));
-            scr_Audio.Bg.Pause();
-            scr_Audio.AudShot.enabled = false;
-            UISetting.escapeType = EscapeType.AD;
         }
         else
         {

@@ -65,6 +65,8 @@ public class finishTrigger : MonoBehaviour
     void DelayShowPanel()
     {
         levelComplete.gameObject.SetActive(true);
+        if (!AndroidUtil._isAudit)
+            _androidUtil.showResultAd(UISetting.Comment, false, 0);
     }
     public void NextDirectly()
     {

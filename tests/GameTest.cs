@@ -1,5 +1,7 @@
 using System;
 using System.IO;
+using System.Linq;
+using System.Reflection;
 using UnityEngine;
 using Xunit;
 
@@ -14,11 +16,16 @@ public abstract class GameTest : IDisposable
     readonly TextWriter stdout = Console.Out;
     Host host;
 
+    /// <summary>The game's static fields as a new play session has them.</summary>
+    static readonly (FieldInfo field, object value)[] initial = typeof(UISetting).Assembly.GetTypes()
+        .SelectMany(t => t.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic))
+        .Where(f => !f.IsLiteral && !f.IsInitOnly).Select(f => (f, f.GetValue(null))).ToArray();
+
     protected GameTest()
     {
         Environment.SetEnvironmentVariable("GAME_DATA", data);
         Engine.Reset();
-        foreach (var type in typeof(UISetting).Assembly.GetTypes()) type.TypeInitializer?.Invoke(null, null);
+        foreach (var (field, value) in initial) field.SetValue(null, value);
         Engine.log = log;
         Console.SetOut(output);
     }
@@ -29,6 +36,12 @@ public abstract class GameTest : IDisposable
     {
         foreach (string command in commands) Assert.Equal("", Host.Run(command));
     }
+
+    /// <summary>Holds through the level to the finish; LevelComplete shows, its buttons not yet.</summary>
+    protected void Win() => Run("hold mouse 6", "wait 1.5");
+
+    /// <summary>Holds into the obstacle's sweep and waits there until it hits; LevelFail shows.</summary>
+    protected void Die() => Run("hold mouse 3.4", "wait 5");
 
     /// <summary>An active object by path from an active root, e.g. "Canvas/LevelFail/Survive".</summary>
     protected static GameObject Find(string path)
