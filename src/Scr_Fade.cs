@@ -6,7 +6,7 @@ public class Scr_Fade : MonoBehaviour
 {
     private Image img;
     private Color col;
-    private bool bl_forward;
+    private static bool bl_forward;
     private static bool bl_aktiv = true;
 
     public static bool bl_darkToLight = false;
