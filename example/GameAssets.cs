@@ -182,12 +182,8 @@ public static class GameAssets
         var party = Obj("Celebration", player, active: false);
         for (int i = 0; i < 3; i++) Obj("Confetti " + i, party, new Vector3(i - 1, 0, 0));
 
-        var obstacle = Obj("Obstacle", position: new Vector3(1, 0, 5));
-        obstacle.AddComponent<obstacleRotator>().rotateClockWise = true;
-        obstacle.GetComponent<obstacleRotator>().rotationSpeed = 1;
-        var arm = obstacle.AddComponent<Collider>();
-        arm.center = new Vector3(-1, 0, 0);
-        arm.radius = 0.2f;
+        Obstacle("Obstacle", new Vector3(1, 0, 5), 0, true);
+        Obstacle("Obstacle 2", new Vector3(-1, 0, 7.5f), 250, false);
 
         var finish = Obj("Finish", position: new Vector3(0, 0, 8.5f));
         finish.AddComponent<finishTrigger>().player = player;
@@ -200,6 +196,20 @@ public static class GameAssets
         var decoration = Obj("Decoration", position: new Vector3(-2, 1, 5)).AddComponent<RotationHelper>();
         decoration.duration = 2;
         decoration.rotation = 360;
+    }
+
+    /// <summary>An arm whose collider sweeps across the path as it turns.</summary>
+    static void Obstacle(string name, Vector3 pivot, float angle, bool clockwise)
+    {
+        var obstacle = Obj(name, position: pivot);
+        obstacle.transform.localRotation = Quaternion.Euler(new Vector3(0, angle, 0));
+        var rotator = obstacle.AddComponent<obstacleRotator>();
+        rotator.rotateClockWise = clockwise;
+        rotator.rotateAntiClockwise = !clockwise;
+        rotator.rotationSpeed = 1;
+        var arm = obstacle.AddComponent<Collider>();
+        arm.center = new Vector3(-1, 0, 0);
+        arm.radius = 0.2f;
     }
 
     static PathManager Path(string name, Vector3[] points)

@@ -37,7 +37,7 @@ public class Host
         {
             case null: return "";
             case "hold" when words.Length == 3: Frames(Number(2), Key(words[1])); return "";
-            case "press" when words.Length == 2: Frames(Step, Key(words[1])); return "";
+            case "press" when words.Length == 2: Frames(Step, Key(words[1])); Frames(Step); return "";
             case "wait" when words.Length == 2: Frames(Number(1)); return "";
             case "click" when words.Length == 2: return Click(words[1]);
             case "scene" when words.Length == 2: Engine.LoadScene(int.Parse(words[1])); return "";

@@ -24,13 +24,35 @@ public abstract class GameTest : IDisposable
     protected GameTest()
     {
         Environment.SetEnvironmentVariable("GAME_DATA", data);
-        Engine.Reset();
-        foreach (var (field, value) in initial) field.SetValue(null, value);
+        Fresh();
         Engine.log = log;
         Console.SetOut(output);
     }
 
+    static void Fresh()
+    {
+        Engine.Reset();
+        foreach (var (field, value) in initial) field.SetValue(null, value);
+    }
+
     protected Host Host => host ??= new Host();
+
+    /// <summary>Starts the game again on the same data folder.</summary>
+    protected void Restart()
+    {
+        Fresh();
+        host = new Host();
+    }
+
+    /// <summary>Runs frames, with the given input held, until the condition holds.</summary>
+    protected void Until(Func<bool> condition, params string[] held)
+    {
+        for (int frame = 0; !condition(); frame++)
+        {
+            Assert.True(frame < 1200, "not within 20 s");
+            Host.Frames(Host.Step, held);
+        }
+    }
 
     protected void Run(params string[] commands)
     {
@@ -52,6 +74,8 @@ public abstract class GameTest : IDisposable
                 return parts.Length == 1 ? root : root.transform.Find(parts[1])?.gameObject;
         return null;
     }
+
+    protected static string Text(string path) => Find(path).GetComponent<UnityEngine.UI.Text>().text;
 
     protected static bool Shown(string path) => Find(path) is GameObject go && go.activeInHierarchy;
 
