@@ -123,7 +123,6 @@ namespace UnityEngine
         public float r, g, b, a;
         public Color(float r, float g, float b, float a = 1) { this.r = r; this.g = g; this.b = b; this.a = a; }
         public static Color white => new Color(1, 1, 1);
-        public override string ToString() => FormattableString.Invariant($"({r:F2}, {g:F2}, {b:F2}, {a:F2})");
     }
 
     public struct Rect
