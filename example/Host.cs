@@ -55,13 +55,19 @@ public class Host
         for (int i = (int)Math.Round(seconds / Step); i > 0 && !Engine.quitting; i--) Engine.Frame(Step, held);
     }
 
-    /// <summary>Clicks the Button at a path such as Canvas/LevelFail/Survive/Coins.</summary>
-    public string Click(string path)
+    /// <summary>The object at a path from an active root, such as Canvas/LevelFail/Survive, active or not.</summary>
+    public static GameObject Find(string path)
     {
         string[] parts = path.Split('/', 2);
         var root = Engine.Roots.FirstOrDefault(r => r.activeInHierarchy && r.name == parts[0]);
-        var target = root && parts.Length == 2 ? root.transform.Find(parts[1]) : root?.transform;
-        var button = target && target.gameObject.activeInHierarchy ? target.GetComponent<Button>() : null;
+        return root && parts.Length == 2 ? root.transform.Find(parts[1])?.gameObject : root;
+    }
+
+    /// <summary>Clicks the Button at a path such as Canvas/LevelFail/Survive/Coins.</summary>
+    public string Click(string path)
+    {
+        var target = Find(path);
+        var button = target && target.activeInHierarchy ? target.GetComponent<Button>() : null;
         if (!button) return "no button at " + path + "\n";
         if (!button.interactable) return path + " is not interactable\n";
         button.onClick.Invoke();

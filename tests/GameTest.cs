@@ -65,15 +65,7 @@ public abstract class GameTest : IDisposable
     /// <summary>Holds into the obstacle's sweep and waits there until it hits; LevelFail shows.</summary>
     protected void Die() => Run("hold mouse 3.4", "wait 5");
 
-    /// <summary>An active object by path from an active root, e.g. "Canvas/LevelFail/Survive".</summary>
-    protected static GameObject Find(string path)
-    {
-        string[] parts = path.Split('/', 2);
-        foreach (var root in Engine.Roots)
-            if (root.activeInHierarchy && root.name == parts[0])
-                return parts.Length == 1 ? root : root.transform.Find(parts[1])?.gameObject;
-        return null;
-    }
+    protected static GameObject Find(string path) => Host.Find(path);
 
     protected static string Text(string path) => Find(path).GetComponent<UnityEngine.UI.Text>().text;
 
