@@ -89,8 +89,8 @@ public class ChangeSkin : MonoBehaviour
 
     void LateUpdate()
     {
-        // return if pointer is over an UI element
-        if (MyUtil.IsPointerOverGameObject(Input.mousePosition))
+        // return if pointer is over an UI element, unless the press ends there
+        if (MyUtil.IsPointerOverGameObject(Input.mousePosition) && !Input.GetMouseButtonUp(0))
         { return; }
         // TurnIdle clears isClick, so the idle sway below already runs on the release frame.
         if (Input.GetMouseButtonUp(0))
@@ -129,7 +129,7 @@ public class ChangeSkin : MonoBehaviour
         //没有点在原地转动
         if (!isClick)
         {
-            if (Mathf.Abs(pen.transform.eulerAngles.z - Mathf.Abs(tempTarget > 0 ? tempTarget : tempTarget + 360)) <= 3) RandomValue();
+            if (Mathf.Abs(pen.transform.eulerAngles.z - Mathf.Abs(tempTarget >= 0 ? tempTarget : tempTarget + 360)) <= 3) RandomValue();
 
             pen.transform.Rotate(new Vector3(0, 0, tempTarget * Time.deltaTime * LeftRightIdleSpeed));
         }

@@ -9,6 +9,7 @@ public class DelayShowBtn : MonoBehaviour
     public bool isActiveAdInThisPanel = true;
     private void OnDisable()
     {
+        CancelInvoke();
         foreach (var button in btns)
             button.gameObject.SetActive(false);
     }

@@ -21,7 +21,7 @@ public class FailPanel : MonoBehaviour
 
         if (CountDown && stayTime > 0)
         {
-            int currentValue = Mathf.CeilToInt(stayTime -= Time.fixedDeltaTime * 1.5f);
+            int currentValue = Mathf.CeilToInt(stayTime -= Time.deltaTime * 1.5f);
             if (!tempNumber.Equals(currentValue))
             {
                 tempNumber = currentValue;

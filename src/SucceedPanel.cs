@@ -58,6 +58,7 @@ public class SucceedPanel : MonoBehaviour
         else
         {
             gameObject.SetActive(false);
+            PlayerPrefs.SetInt("L", PlayerPrefs.GetInt("L", 0) + 1);
             Scr_Fade.SetScene(PlayerPrefs.GetInt("L", SceneManager.GetActiveScene().buildIndex) + 1);
         }
     }

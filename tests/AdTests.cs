@@ -1,3 +1,4 @@
+using Assets.Scripts.Common;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
@@ -31,6 +32,16 @@ public class AdTests : GameTest
         Run("wait 1.5");
         Assert.False(Shown("Canvas/Comment"));
         Assert.Equal(200, PlayerPrefs.GetInt("C", 200));
+    }
+
+    [Fact]
+    public void InAuditTheAdButtonOpensTheNextLevel()
+    {
+        AndroidUtil._isAudit = true;
+        Win();
+        Run("wait 1", "click Canvas/LevelComplete/AdButton", "wait 1");
+        Assert.Equal(1, PlayerPrefs.GetInt("L"));
+        Assert.Equal("关卡 2", Text("Canvas/Level"));
     }
 
     [Theory]

@@ -2,6 +2,7 @@ using System.Collections.Generic;
 using System.IO;
 using Assets.Scripts.Common;
 using UnityEngine;
+using UnityEngine.UI;
 using Xunit;
 
 public class RulesTests : GameTest
@@ -47,12 +48,26 @@ public class RulesTests : GameTest
         Assert.True(util.ShowRate(comment));
         Run("click Canvas/Comment/Comment/Yes");
         Assert.False(Shown("Canvas/Comment"));
-        Assert.Contains(AdType.Active_showRate, raised);
+        Assert.Equal(new[] { AdType.Active_showRate }, raised);
         Assert.Equal(1, PlayerPrefs.GetInt("isShow"));
 
         PlayerPrefs.SetInt("rate_reqcount", 10);
         Assert.False(util.ShowRate(comment));
         Assert.Equal(11, PlayerPrefs.GetInt("rate_reqcount"));
+
+        // Five showings in all, then never again.
+        PlayerPrefs.SetInt("isShow", 0);
+        int shown = 0;
+        for (int call = 0; call < 30; call++) if (util.ShowRate(comment)) shown++;
+        Assert.Equal(3, shown);
+        Assert.Equal(1, PlayerPrefs.GetInt("isShow"));
+
+        // The direct prompt, a level further down, answers each press once however often it opened.
+        raised.Clear();
+        util.showResultAdDirectly(comment.parent, false, 0);
+        util.showResultAdDirectly(comment.parent, false, 0);
+        comment.Find("Comment/Yes").GetComponent<Button>().onClick.Invoke();
+        Assert.Equal(new[] { AdType.Active_showRate }, raised);
     }
 
     [Fact]

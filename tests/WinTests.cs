@@ -32,6 +32,14 @@ public class WinTests : GameTest
     }
 
     [Fact]
+    public void RestartBeforeTheButtonsShowAsksForNoPauseAd()
+    {
+        Run("hold mouse 6", "wait 1.25", "click Canvas/Restart", "wait 2");
+        Assert.Equal(0, SceneManager.GetActiveScene().buildIndex);
+        Assert.DoesNotContain("showPauseAd", log.ToString());
+    }
+
+    [Fact]
     public void NextPaysTheAwardAndOpensTheNextLevel()
     {
         Win();

@@ -115,6 +115,7 @@ namespace UnityEngine
         internal bool awoken, started, enabledCalled;
 
         public void Invoke(string methodName, float time) => Engine.invokes.Add((this, methodName, Time.time + time));
+        public void CancelInvoke() => Engine.invokes.RemoveAll(i => i.owner == this);
         public Coroutine StartCoroutine(string methodName) =>
             StartCoroutine((IEnumerator)Engine.Method(GetType(), methodName).Invoke(this, null));
         public Coroutine StartCoroutine(IEnumerator routine)

@@ -17,6 +17,9 @@ namespace UnityEngine.Events
 
         public void AddListener(UnityAction call) => listeners.Add(call);
 
+        /// <summary>Removes the listeners added by code; the inspector's wiring stays.</summary>
+        public void RemoveAllListeners() => listeners.Clear();
+
         /// <summary>The inspector's wiring: kept with the object and pointed at the copies when it is cloned.</summary>
         public void AddPersistentListener(UnityAction call) => persistent.Add(((Object)call.Target, call.Method));
 

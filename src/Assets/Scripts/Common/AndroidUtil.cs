@@ -180,6 +180,7 @@ namespace Assets.Scripts.Common
                     if (isshow == 0)
                     {//1.判断是否显示过
                         showcount += 1;
+                        PlayerPrefs.SetInt("showRateCount", showcount);
                         if (showcount > 5)
                         {
                             PlayerPrefs.SetInt("isShow", ++isshow);
@@ -193,6 +194,7 @@ namespace Assets.Scripts.Common
                             comment.gameObject.SetActive(true);
                             comment.Find("Mask").gameObject.SetActive(true);
                             //同意好评
+                            comment.Find("Comment/Yes").GetComponent<Button>().onClick.RemoveAllListeners();
                             comment.Find("Comment/Yes").GetComponent<Button>().onClick.AddListener(() =>
                             {
                                 Debug.Log("用户给了好评");
@@ -203,6 +205,7 @@ namespace Assets.Scripts.Common
                                 PlayerPrefs.SetInt("isShow", ++isshow);
                             });
                             //取消
+                            comment.Find("Comment/No").GetComponent<Button>().onClick.RemoveAllListeners();
                             comment.Find("Comment/No").GetComponent<Button>().onClick.AddListener(() =>
                             {
                                 Debug.Log("用户取消了好评广告");
@@ -243,7 +246,7 @@ namespace Assets.Scripts.Common
                     if (flag)
                     {
                         
-                            ajo_context.Call("showResultAd", false, 0);
+                            ajo_context.Call("showResultAd", false, 0f);
                             Debug.Log("广告===showResultAd--Succeeded");
                         
                     }
@@ -272,6 +275,7 @@ namespace Assets.Scripts.Common
             // than ShowRate: Comment/Mask and Comment/Comment/Yes.
             comment.gameObject.SetActive(true);
             comment.Find("Comment/Mask").gameObject.SetActive(true);
+            comment.Find("Comment/Comment/Yes").GetComponent<Button>().onClick.RemoveAllListeners();
             comment.Find("Comment/Comment/Yes").GetComponent<Button>().onClick.AddListener(() =>
             {
                 Debug.Log("用户给了好评");
@@ -280,6 +284,7 @@ namespace Assets.Scripts.Common
                 comment.gameObject.SetActive(false);
                 comment.Find("Comment/Mask").gameObject.SetActive(false);
             });
+            comment.Find("Comment/Comment/No").GetComponent<Button>().onClick.RemoveAllListeners();
             comment.Find("Comment/Comment/No").GetComponent<Button>().onClick.AddListener(() =>
             {
                 Debug.Log("用户取消了好评广告");
@@ -297,7 +302,7 @@ namespace Assets.Scripts.Common
                     if (!isSupportNative)
                     {
                         Debug.Log("调了不支持原生的好评广告");
-                        ajo_context.Call("showResultAd", false, 0);
+                        ajo_context.Call("showResultAd", false, 0f);
                         Debug.Log("===showResultAd--Succeeded");
                     }
                     else
