@@ -48,24 +48,24 @@ public class ChangeSkin : MonoBehaviour
     {
         player = GameObject.FindGameObjectWithTag("Player");
         penPrefs = Resources.Load<GameObject>("Pen_New");
-        GameObject scin = GameObject.Instantiate(penPrefs, player.transform.position, player.transform.rotation * Quaternion.Euler(new Vector3(0, 0, 0)), player.transform);
+        GameObject skin = GameObject.Instantiate(penPrefs, player.transform.position, player.transform.rotation * Quaternion.Euler(new Vector3(0, 0, 0)), player.transform);
 
         // The prefab's first child must be the pen and its second the star particle; both lookups
         // rely on that order.
-        pen = scin.transform.GetChild(0).gameObject; pen.name = "Pen";
-        star = scin.transform.GetChild(1).gameObject;
-        Color touse = player.GetComponent<MeshRenderer>().material.color;
+        pen = skin.transform.GetChild(0).gameObject; pen.name = "Pen";
+        star = skin.transform.GetChild(1).gameObject;
+        Color playerColor = player.GetComponent<MeshRenderer>().material.color;
         // Each channel is scaled to 40%, e.g. (1, 0.5, 0) becomes (0.4, 0.2, 0); alpha is 1.
-        Color towhite = new Color(touse.r * 0.4f, touse.g * 0.4f, touse.b * 0.4f);
+        Color darkColor = new Color(playerColor.r * 0.4f, playerColor.g * 0.4f, playerColor.b * 0.4f);
 
         //为笔头染色
-        pen.transform.Find("yanliaozhuti").GetComponent<MeshRenderer>().material.color = touse;
+        pen.transform.Find("yanliaozhuti").GetComponent<MeshRenderer>().material.color = playerColor;
         // Child names must match the prefab exactly; Find returns null for a missing one and the
         // next call then throws.
-        pen.transform.Find("对象001").GetComponent<MeshRenderer>().material.color = towhite;
-        pen.transform.Find("对象003").GetComponent<MeshRenderer>().material.color = touse;
-        pen.transform.Find("对象002").GetComponent<MeshRenderer>().material.SetColor("_SpecColor", touse);
-        pen.transform.Find("对象002").GetComponent<MeshRenderer>().material.SetColor("_Emission", touse);
+        pen.transform.Find("对象001").GetComponent<MeshRenderer>().material.color = darkColor;
+        pen.transform.Find("对象003").GetComponent<MeshRenderer>().material.color = playerColor;
+        pen.transform.Find("对象002").GetComponent<MeshRenderer>().material.SetColor("_SpecColor", playerColor);
+        pen.transform.Find("对象002").GetComponent<MeshRenderer>().material.SetColor("_Emission", playerColor);
         pen.gameObject.layer = 10;
 
         // The player's own mesh is hidden so only the pen is seen.
@@ -210,7 +210,7 @@ public class ChangeSkin : MonoBehaviour
         obj.GetComponent<ParticleSystemRenderer>().material.color = player.GetComponent<MeshRenderer>().material.color;
     }
 
-    public void ReviveHola()
+    public void ReviveHalo()
     {
         // The halo is placed 0.2 units above and not parented, so it stays where it was spawned.
         Vector3 pos = transform.position + Vector3.up * .2f;

@@ -14,7 +14,7 @@ public class FailPanel : MonoBehaviour
     public int reviveTime = 1;
     public float stayTime = 5f;
 
-    private int tempNumber;
+    private int shownNumber;
 
     void Update()
     {
@@ -22,9 +22,9 @@ public class FailPanel : MonoBehaviour
         if (CountDown && stayTime > 0)
         {
             int currentValue = Mathf.CeilToInt(stayTime -= Time.deltaTime * 1.5f);
-            if (!tempNumber.Equals(currentValue))
+            if (!shownNumber.Equals(currentValue))
             {
-                tempNumber = currentValue;
+                shownNumber = currentValue;
                 scr_Audio.AudShot.PlayOneShot(scr_Audio.AC_timeDown);
             }
             CountDown.text = currentValue.ToString();

@@ -12,7 +12,7 @@ public class Scr_Fade : MonoBehaviour
     public static bool bl_darkToLight = false;
 
     //speichert Seite
-    private static int s;
+    private static int targetScene;
 
     // Start is called before the first frame update
     void Start()
@@ -25,7 +25,7 @@ public class Scr_Fade : MonoBehaviour
     public static void SetScene(int scene)
     {
         scene = Mathf.Clamp(scene, 0, 59);
-        s = scene;
+        targetScene = scene;
         bl_aktiv = true;
     }
 
@@ -40,7 +40,7 @@ public class Scr_Fade : MonoBehaviour
                 if (col.a >= 1f)
                 {
                     bl_forward = false;
-                    SceneManager.LoadScene(s);
+                    SceneManager.LoadScene(targetScene);
                 }
             }
             else

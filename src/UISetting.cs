@@ -73,9 +73,9 @@ public class UISetting : MonoBehaviour
     /// <summary>
     /// 关卡加载完成找到该关卡的路径
     /// </summary>
-    /// <param name="arg0"></param>
-    /// <param name="arg1"></param>
-    void FindPath(Scene arg0, LoadSceneMode arg1)
+    /// <param name="scene"></param>
+    /// <param name="mode"></param>
+    void FindPath(Scene scene, LoadSceneMode mode)
     {
         GameObject Ground = GameObject.Find("TerrainPatchGreen (1)");//场景没有该对象时，关闭场景后会报空引用错误
         if (!Ground)

@@ -78,7 +78,7 @@ public class obstacleRotator : MonoBehaviour
         move.StartMove();
         move.Pause(0f);
         Player.GetComponent<ChangeSkin>().RecoverRotate();
-        Player.GetComponent<ChangeSkin>().ReviveHola();
+        Player.GetComponent<ChangeSkin>().ReviveHalo();
         ChangeSkin.isStop = false;
         UISetting.escapeType = EscapeType.Gaming;
         Player.transform.GetComponent<Collider>().enabled = true;

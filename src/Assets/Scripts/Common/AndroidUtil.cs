@@ -35,7 +35,7 @@ namespace Assets.Scripts.Common
         /// <summary>
         /// Static, so it is shared by every instance, including the one created in callPay.
         /// </summary>
-        private static WatchingVedio _mWatchi;
+        private static WatchingVedio _mWatching;
 
         # endregion
 
@@ -471,7 +471,7 @@ namespace Assets.Scripts.Common
         {
             // Only one watcher is pending at a time. A second call replaces the first, which then
             // never gets a callback.
-            _mWatchi = watch;
+            _mWatching = watch;
             Debug.Log("视频广告 >>> callAndroid actionCode:" + actionCode);
             if (Application.platform == RuntimePlatform.Android)
             {
@@ -502,22 +502,22 @@ namespace Assets.Scripts.Common
         public void ReceiverResult(string json)
         {
             Debug.Log("===android call data:" + json);
-            if (_mWatchi != null)
+            if (_mWatching != null)
             {
                 // Success needs exactly this string: code 2200 and flag 1 with no spaces. Any
                 // other code, including 1999, or any other formatting reports failure.
                 if ("{\"code\":2200,\"flag\":1}".Equals(json))
                 {
-                    _mWatchi._mPlaySuccess();
+                    _mWatching._mPlaySuccess();
                 }
                 else
                 {
-                    _mWatchi._mPlayFailure();
+                    _mWatching._mPlayFailure();
                 }
             }
             // Cleared after every result, so each watcher is called at most once and a result with
             // no watcher is dropped.
-            _mWatchi = null;
+            _mWatching = null;
         }
         #endregion
 
