@@ -46,13 +46,13 @@ public class FailPanel : MonoBehaviour
         if (reviveTime > 0)
         {
             reviveTime--;
-            RegamePercent.text = ((float)Mathf.Round(UISetting.value * 100f)) + "%";
+            RegamePercent.text = Mathf.Round(UISetting.value * 100f) + "%";
             transform.Find("Failure").gameObject.SetActive(false);
             transform.Find("Survive").gameObject.SetActive(true);
         }
         else
         {
-            OverPercent.text = ((float)Mathf.Round(UISetting.value * 100f)) + "%";
+            OverPercent.text = Mathf.Round(UISetting.value * 100f) + "%";
             transform.Find("Survive").gameObject.SetActive(false);
             transform.Find("Failure").gameObject.SetActive(true);
         }
@@ -104,7 +104,7 @@ public class FailPanel : MonoBehaviour
     }
     public void Skip()
     {
-        OverPercent.text = ((float)Mathf.Round(UISetting.value * 100f)) + "%";
+        OverPercent.text = Mathf.Round(UISetting.value * 100f) + "%";
         transform.Find("Survive").gameObject.SetActive(false);
         transform.Find("Failure").gameObject.SetActive(true);
     }

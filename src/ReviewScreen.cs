@@ -10,7 +10,7 @@ public class ReviewScreen : MonoBehaviour
     //获得奖励显示一些提示
     public GameObject awardHint;
     public GameObject mesk;
-    Assets.Scripts.Common.AndroidUtil _androidUtil;
+    AndroidUtil _androidUtil;
     public delegate void updateGlod();
     public static event updateGlod updateGlodEvent;
 

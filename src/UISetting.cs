@@ -60,12 +60,12 @@ public class UISetting : MonoBehaviour
         // labels.
         SceneManager.sceneLoaded += FindPath;
         Sld = sld;
-        if (!Assets.Scripts.Common.AndroidUtil._isAudit)
+        if (!AndroidUtil._isAudit)
         {
             Invoke("ShowBanner", 4.3f);
         }
     }
-    private void ShowBanner() => Assets.Scripts.Common.AndroidUtil.ShowBannerAd();
+    private void ShowBanner() => AndroidUtil.ShowBannerAd();
     private void OnDisable()
     {
     }
@@ -154,9 +154,6 @@ public class UISetting : MonoBehaviour
 
     private void EscapeButton()
     {
-
-        var num = UnityEngine.Random.Range(0, 100);
-
         // AD, Ready and Panel ignore the back key.
         switch (escapeType)
         {

@@ -19,8 +19,7 @@ public class WaterMove : MonoBehaviour
     {
         // original.y is decremented in place, so the texture scrolls 0.08 UV units per second
         // without bound.
-        Vector2 vector2 = new Vector2(original.x, original.y -= Time.deltaTime * 0.08f);
-        mat.mainTextureOffset = vector2;
+        mat.mainTextureOffset = new Vector2(original.x, original.y -= Time.deltaTime * 0.08f);
 
         if (up)
         {

@@ -74,7 +74,7 @@ public class obstacleRotator : MonoBehaviour
 
         scr_Audio.AudShot.Pause();
         splineMove move = FindObjectOfType<splineMove>();
-        move.startPoint = FindObjectOfType<splineMove>().currentPoint + 1;
+        move.startPoint = move.currentPoint + 1;
         move.StartMove();
         move.Pause(0f);
         Player.GetComponent<ChangeSkin>().RecoverRotate();

@@ -326,7 +326,7 @@ namespace Assets.Scripts.Common
             try
             {
                 Debug.Log("展示Banner >>> showBannerAd");
-                callAndroid(AndroidUtil.ACTION_BANNER_SHOW);
+                callAndroid(ACTION_BANNER_SHOW);
             }
             catch
             {
@@ -367,8 +367,7 @@ namespace Assets.Scripts.Common
                 {
                     var jc = new AndroidJavaClass("com.util.JniUtil");
                     var ajo_context = jc.GetStatic<AndroidJavaObject>("util");
-                    int flag = ajo_context.Call<int>("getIntValue", key);
-                    return flag;
+                    return ajo_context.Call<int>("getIntValue", key);
                 }
             }
             catch (Exception e)
@@ -398,8 +397,7 @@ namespace Assets.Scripts.Common
                 {
                     var jc = new AndroidJavaClass("com.util.JniUtil");
                     var ajo_context = jc.GetStatic<AndroidJavaObject>("util");
-                    bool flag2 = ajo_context.Call<bool>("getBoolValue", key);
-                    return flag2;
+                    return ajo_context.Call<bool>("getBoolValue", key);
                 }
             }
             catch (Exception e)
@@ -425,8 +423,7 @@ namespace Assets.Scripts.Common
                 {
                     var jc = new AndroidJavaClass("com.util.JniUtil");
                     var ajo_context = jc.GetStatic<AndroidJavaObject>("util");
-                    String flag = ajo_context.Call<string>("getStringValue", key);
-                    return flag;
+                    return ajo_context.Call<string>("getStringValue", key);
                 }
             }
             catch (Exception e)
