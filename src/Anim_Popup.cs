@@ -26,7 +26,7 @@ public class anim_Popup : MonoBehaviour
 
         if (down == true)
         {
-            transform.localScale = Vector3.MoveTowards(tr.localScale, Vector3.one * 1f, Time.deltaTime * 8);
+            transform.localScale = Vector3.MoveTowards(tr.localScale, Vector3.one, Time.deltaTime * 8);
             if (transform.localScale == Vector3.one)
             {
                 down = false;

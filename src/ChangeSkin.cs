@@ -48,7 +48,7 @@ public class ChangeSkin : MonoBehaviour
     {
         player = GameObject.FindGameObjectWithTag("Player");
         penPrefs = Resources.Load<GameObject>("Pen_New");
-        GameObject skin = GameObject.Instantiate(penPrefs, player.transform.position, player.transform.rotation * Quaternion.Euler(new Vector3(0, 0, 0)), player.transform);
+        GameObject skin = GameObject.Instantiate(penPrefs, player.transform.position, player.transform.rotation, player.transform);
 
         // The prefab's first child must be the pen and its second the star particle; both lookups
         // rely on that order.
@@ -166,7 +166,7 @@ public class ChangeSkin : MonoBehaviour
     /// <summary>
     /// 将旋转角度立刻变为0
     /// </summary>
-    public void RecoverRotate() { pen.transform.localRotation = Quaternion.Euler(new Vector3(0, 0, 0)); }
+    public void RecoverRotate() { pen.transform.localRotation = Quaternion.identity; }
 
     /// <summary>
     /// 生成一个随机角度，保证方向相反

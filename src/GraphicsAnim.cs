@@ -25,7 +25,7 @@ public class GraphicsAnim : MonoBehaviour
 
         if (down == true)
         {
-            transform.localScale = Vector3.MoveTowards(tr.localScale, Vector3.one * 1f, Time.deltaTime * 0.45f);
+            transform.localScale = Vector3.MoveTowards(tr.localScale, Vector3.one, Time.deltaTime * 0.45f);
             if (transform.localScale == Vector3.one)
             {
                 down = false;

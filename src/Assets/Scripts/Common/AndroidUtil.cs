@@ -168,8 +168,8 @@ namespace Assets.Scripts.Common
             Debug.Log("广告》》getBoolValue" + getBoolValue("isShowRate", true));
             if (getBoolValue("isShowRate", true))
             {
-                int index = getIntValue("rate_index", 3);//从第几次开始调用
-                int interval = getIntValue("rate_interval", 3);
+                int index = getIntValue("rate_index", rate_index);//从第几次开始调用
+                int interval = getIntValue("rate_interval", rate_interval);
                 // With the defaults 3 and 3 this fires when the counter before this call is 4, 7,
                 // 10 and so on. An interval of 1 never fires because the remainder cannot be -1,
                 // and an interval of 0 throws DivideByZeroException.
